@@ -132,7 +132,7 @@ namespace SyvoLin {
         public String GetExtVersionString() {
             String s = "";
             int status = wrapValidate.GetExtVersionString(ref s);
-            WriteTextLog("Logout: " + status.ToString());
+            WriteTextLog("GetExtVersionString: " + status.ToString());
             return s;
         }
 
